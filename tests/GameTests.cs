@@ -1,3 +1,6 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -44,5 +47,29 @@ public class GameTests {
 		tube.gameObject.SendMessage("OnTriggerEnter2D", collider);
 		Assert.Equal(0, body.velocity.y);
 		Assert.True(tube._tubeCol.enabled);
+	}
+
+	[Fact]
+	public void PlayerIsToldOffThenPlaysTwoDrawsAndTheGameEnds()
+	{
+		StringReader input = new StringReader("\nword\n11\n2\n\n\n\n");
+		StringWriter output = new StringWriter();
+		System.Console.SetIn(input);
+		System.Console.SetOut(output);
+		Program.Main();
+
+		string[] lines = output.ToString().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+		Assert.Contains("Please Enter Number", lines);
+		Assert.Equal(2, lines.Count(l => l == "Please Enter Number 1 - 10"));
+		Match[] draws = lines.Select(l => Regex.Match(l, "^Draw (\\d+ of \\d+): (.*)$")).Where(m => m.Success).ToArray();
+		Assert.Equal(new[] { "1 of 2", "2 of 2" }, draws.Select(m => m.Groups[1].Value));
+		foreach (Match draw in draws)
+		{
+			int[] numbers = draw.Groups[2].Value.Split(',').Select(int.Parse).ToArray();
+			Assert.Equal(6, numbers.Distinct().Count());
+			Assert.All(numbers, x => Assert.InRange(x, 1, 20));
+		}
+		// The third Enter is left unread: the game ended by itself.
+		Assert.Equal("", input.ReadLine());
 	}
 }
