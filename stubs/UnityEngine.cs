@@ -12,6 +12,8 @@ namespace UnityEngine {
 
 	public class Object {
 		public string name;
+		// How the engine finds a script's methods by name, private ones too.
+		internal const BindingFlags AnyMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		// A deep copy of a GameObject: its components, then its children under it.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -78,7 +80,7 @@ namespace UnityEngine {
 		{
 			foreach (Component c in components.ToArray())
 			{
-				MethodInfo method = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo method = c.GetType().GetMethod(methodName, AnyMethod);
 				if (method != null)
 					method.Invoke(c, method.GetParameters().Length == 0 ? null : new[] { value });
 			}
@@ -145,7 +147,7 @@ namespace UnityEngine {
 
 		public void StartCoroutine(string methodName)
 		{
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, AnyMethod).Invoke(this, null));
 		}
 
 		// Runs the coroutine up to its next yield and keeps it until its wait is over.
@@ -193,7 +195,7 @@ namespace UnityEngine {
 		// The mass is 1, so the force is added to the velocity.
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			velocity = velocity + force;
+			velocity += force;
 		}
 	}
 
