@@ -10,7 +10,7 @@ public struct RGB
 	public float g;
 	public float b;
 	/// <summary>
-	/// Components are stored as given. GetColorCodes passes them to Color unchanged.
+	/// Components are stored in 0-255. GetColorCodes scales them to the 0-1 range Color expects.
 	/// </summary>
 	public RGB (float _r, float _g, float _b) { r = _r; g = _g; b = _b; }
 }
@@ -66,7 +66,7 @@ public class Game : MonoBehaviour {
 	{
 		// Picks one of the entries at random. Random.Range with ints excludes the upper bound.
 		RGB _rgb = ColorCodes[Random.Range(0, ColorCodes.Count)];
-		Color rgb_color = new Color(_rgb.r, _rgb.g, _rgb.b, 1);
+		Color rgb_color = new Color(_rgb.r / 255f, _rgb.g / 255f, _rgb.b / 255f, 1);
 
 		return rgb_color;
 	}
