@@ -66,9 +66,7 @@ public class Game : MonoBehaviour {
 	{
 		// Picks one of the entries at random. Random.Range with ints excludes the upper bound.
 		RGB _rgb = ColorCodes[Random.Range(0, ColorCodes.Count)];
-		Color rgb_color = new Color(_rgb.r / 255f, _rgb.g / 255f, _rgb.b / 255f, 1);
-
-		return rgb_color;
+		return new Color(_rgb.r / 255f, _rgb.g / 255f, _rgb.b / 255f, 1);
 	}
 
 	// Use this for initialization
